@@ -45,13 +45,13 @@ public class AW_MeterScript : MonoBehaviour {
 	void Start () {
 		initHookSpeed ();
 		initMeterSize ();
-		initValues ();
 
 		hook.transform.eulerAngles = new Vector3 (0.0f, 0.0f, 270.0f);
 
 		// Season bonuses run after initHookSpeed so they add to the level's speeds; running them
-		// first would have them overwritten.
+		// first would have them overwritten. The needle then starts at the raised minimum.
 		addPostSeasonDefficulty ();
+		initValues ();
 		overlay.renderer.material.SetFloat ("_Cutoff", overlaySize + overlayAddonValue);
 		// Maps cutoff to the start of the success arc: 0.8 gives 263 degrees and each extra 0.2
 		// adds 90, so 0.9 gives 308. The perfect marker sits midway between that and 360.

@@ -13,6 +13,10 @@ public class AW_SkyScript : MonoBehaviour {
 
 	SpriteRenderer spriteRenderer;
 	
+	void Start () {
+		setSky ();
+	}
+
 	void setSky(){
 
 		// Needs a SpriteRenderer on this object; any other renderer type leaves this null.

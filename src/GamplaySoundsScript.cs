@@ -163,6 +163,9 @@ public class GamplaySoundsScript : MonoBehaviour {
 	}
 	
 	public void playGameSuccessSound(){
+		if (CentralVariables.playSounds){
+			CreaturesSoundSource.PlayOneShot(gameSuccessSound);
+		}
 	}
 	
 	public void playfishTappedSound(){

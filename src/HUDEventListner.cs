@@ -11,6 +11,11 @@ public class HUDEventListner : MonoBehaviour {
 			pausePanel.SetActive(true);
 		}
 	}
+
+	public void ResumeGame(){
+		CentralVariables.isGamePause = false;
+		pausePanel.SetActive(false);
+	}
 	
 	public void MenuButton(){
 		// LoadLevel switches scenes only after this frame, so the pause toggle below still runs.

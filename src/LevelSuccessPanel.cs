@@ -128,6 +128,7 @@ public class LevelSuccessPanel : MonoBehaviour {
         // The winnings go into the balance here, so the balance text below must be set after this
         // line to show the new total.
         CentralVariables.coinsValue += totalValue;
+        CentralVariables.SaveToFile ();
         potValue.text = "$" + string.Format("{0:#,###0}", totalValue);
         balanceValue.text = "$" + string.Format("{0:#,###0}", CentralVariables.coinsValue);
 		SetTexts();

@@ -20,6 +20,7 @@ public class MenuManagerScript : MonoBehaviour {
 		if (CentralVariables.currentLevel >= CentralConstants.totalLevels) {
 			CentralVariables.currentLevel = 0;
 			CentralVariables.currentSeason = CentralVariables.currentSeason + 1;
+			CentralVariables.showGameCompleteAtLoad = true;
 			CentralVariables.SaveToFile();
 		}
 	}

@@ -131,6 +131,7 @@ public class UW_CrabController : MonoBehaviour {
 
 	private void
 	dropCrab(){
+		CentralVariables.isCrabLost = true;
 		float posx = base.transform.position.x + Random.Range(cageLeft, cageRight);
 		float posy = base.transform.position.y - 1.5f;
 		float angle = Random.Range(-30f, 30f);

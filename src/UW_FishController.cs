@@ -32,6 +32,8 @@ public class UW_FishController : MonoBehaviour {
 
 	void	Start () {
 		setWeightages();
+		initNumberOfFishes();
+		initFishesSpeed();
 
 		// Width over height, so landscape ratios are above 1.
 		float ratio =(float)(Screen.width)/(float)(Screen.height);
@@ -46,7 +48,7 @@ public class UW_FishController : MonoBehaviour {
 			init_position_x = 14.8f;
 		}
 
-		// Speed grows with width. At 1.78, 2 * 1.78 * 0.8 gives about 2.84.
+		// The level's speed grows with width. At 1.78, level 0's 3 * 1.78 * 0.8 gives about 4.27.
 		fishesSpeed = fishesSpeed * ratio * 0.8f;
 
 		// Run after the ratio scaling, so the season bonus is added unscaled. setWeightages must

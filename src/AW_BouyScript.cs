@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AW_BouyScript : MonoBehaviour {
+
+	public GameObject fire;
+
+	// The perfect throw sets the buoy on fire.
+	public void setBouyOnFire () {
+		fire.SetActive (true);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LoadingSceneScript : MonoBehaviour {
+
+	void Awake () {
+		Application.LoadLevelAsync ("PlayScene");
+	}
+}
