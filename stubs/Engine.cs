@@ -98,8 +98,6 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float orthographicSize = 5f;
 
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
-
 		// The camera of the active object tagged MainCamera.
 		public static Camera main {
 			get {

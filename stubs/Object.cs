@@ -194,10 +194,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public T[] GetComponents<T> () where T : Component {
-			return components.OfType<T> ().ToArray ();
-		}
-
 		public T GetComponentInChildren<T> () where T : Component {
 			return GetComponentsInChildren<T> ().FirstOrDefault ();
 		}
