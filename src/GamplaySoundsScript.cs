@@ -164,7 +164,7 @@ public class GamplaySoundsScript : MonoBehaviour {
 	
 	public void playGameSuccessSound(){
 		if (CentralVariables.playSounds){
-			CreaturesSoundSource.PlayOneShot(gameSuccessSound);
+			SoundSource01.PlayOneShot(gameSuccessSound);
 		}
 	}
 	

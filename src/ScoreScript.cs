@@ -289,7 +289,7 @@ public class ScoreScript : MonoBehaviour {
 					scoreValue = scoreValue - decval;
 					CentralVariables.potValue = scoreValue;
 					
-					changeFadingCrabs = setFadingCrabs();
+					changeFadingCrabs |= setFadingCrabs();
 					gameObject.GetComponent<GameplayScript>().glowPotValueToRed();
 				}
 				

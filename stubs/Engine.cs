@@ -190,7 +190,7 @@ namespace UnityEngine {
 		}
 
 		public void PlayOneShot (AudioClip clip, float volumeScale = 1f) {
-			lastOneShot = clip;
+			if (!mute) lastOneShot = clip;
 		}
 	}
 

@@ -182,22 +182,25 @@ public class RoundTests : GameTest {
 
 	[Fact]
 	public void Job18_Strikes_DropCrabs_FadeCage_BreakRopeBelowHalf () {
-		Dive (1, 300f, 7f);
+		Dive (7, 320f, 7f);	// bairdi: each crab's worth is 36, so the 80 % line is crossed on the second of three passes
 		GameObject fish = Clones ("Fish")[0];
-		Cmd ("hit " + fish.name + " RopeLine");	// 60 x (impact + 4) / 4 + 2, 77 or 92: no crab yet
-		Assert.StartsWith ("fishCreak_0", Src ("EffectsSound").lastOneShot.name);
-		Assert.Equal (1420, CentralVariables.potValue);
+		Go ("RopeLine").SendMessage ("OnTriggerEnter2D", fish.GetComponent<Collider2D> ());	// 60 x (impact + 4) / 4 + 2, 77 or 92: no crab yet
+		Assert.StartsWith ("fishCreak_0", Src ("EffectsSound").lastOneShot.name);	// before a frame where a new fish calls
+		Assert.Equal (2400, CentralVariables.potValue);
 		Assert.Empty (Clones ("FallingCrab"));
 		Assert.Equal (16, Clones ("CageCrab").Length);
 		Cmd ("hit " + fish.name + " Cage");	// 200 x (impact + 2) / 2 + 2, 302 or 402: one crab drops, three crabs' worth lost
 		Assert.Single (Clones ("FallingCrab"));
-		Assert.InRange (1420 - CentralVariables.potValue, 150, 336);
+		Assert.Equal (2292, CentralVariables.potValue);
 		Assert.True (CentralVariables.isCrabLost);
 		Assert.Equal (0.1f, Go ("PotValue").GetComponent<Text> ().color.g, 3);
-		for (int i = 0; i < 9 && CentralVariables.potValue >= 1420 * 0.8f; i++) Cmd ("hit " + fish.name + " Cage");
-		Assert.Equal (13, Clones ("CageCrab").Length);
+		int[] lines = { 1920, 1680, 1440 };
+		for (int l = 0; l < 3; l++) {
+			for (int i = 0; i < 9 && CentralVariables.potValue >= lines[l]; i++) Cmd ("hit " + fish.name + " Cage");
+			Assert.Equal (13 - 3 * l, Clones ("CageCrab").Length);
+		}
 		Assert.NotNull (Go ("joint3").GetComponent<ConfigurableJoint> ());
-		for (int i = 0; i < 9 && CentralVariables.potValue >= 710; i++) Cmd ("hit " + fish.name + " Cage");
+		for (int i = 0; i < 9 && CentralVariables.potValue >= 1200; i++) Cmd ("hit " + fish.name + " Cage");
 		Assert.Null (Go ("joint3").GetComponent<ConfigurableJoint> ());
 		Assert.Equal (9, CentralVariables.hooksLeft);
 		Assert.False (CentralVariables.gameSuccess);
@@ -222,7 +225,7 @@ public class RoundTests : GameTest {
 		Assert.Equal ("$1,690", TextOf ("SuccessBalance"));
 		Assert.Equal ("1690", Saved ("coinsValue"));
 		Assert.Equal ("1", Saved ("currentLevel"));
-		Assert.Equal ("gameSuccessSound", Src ("EffectsSound").lastOneShot.name);
+		Assert.Equal ("gameSuccessSound", Src ("AmbientSound").lastOneShot.name);
 		Assert.Equal (1, Count (log, "Social.ReportScore 1060 total_earnings"));
 		Assert.Contains ("Social.ReportProgress hook_latch_3_turns", log);
 	}
