@@ -30,6 +30,7 @@ public class GameplayScript : MonoBehaviour {
 	bool isGameStarted;
 
 	bool isTutorial;
+	bool isTutorialRound;
 
 	bool shouldShowMopubAd;
 	/// <summary>
@@ -68,6 +69,7 @@ public class GameplayScript : MonoBehaviour {
 			CentralVariables.tutorialCount++;
 			CentralVariables.isGamePause = true;
 			isTutorial = true;
+			isTutorialRound = true;
 			panelTutorialAboveWater.SetActive (true);
 			Invoke ("resumeFromTutorial", 5.0f);
 		} else {
@@ -225,9 +227,9 @@ public class GameplayScript : MonoBehaviour {
 		GameObject.FindGameObjectWithTag ("gameplaySoundManager").GetComponent<GamplaySoundsScript> ().switchToUnderWaterSound ();
 		gameCamera.moveCameraToUnderWater ();
 		CentralVariables.isUnderWater = true;
-		// Same first-play condition as startGame; tutorialCount is not incremented here, so the
-		// above and under water panels share one count.
-		if(CentralVariables.currentLevel == 0 && CentralVariables.currentSeason == 0 && CentralVariables.tutorialCount < 3) {
+		// Shown on the rounds whose start showed the above water panel; tutorialCount is not
+		// incremented here, so the above and under water panels share one count.
+		if(isTutorialRound) {
 			isTutorial = true;
 			CentralVariables.isGamePause = true;
 			panelTutorialUnderWater.SetActive (true);
@@ -419,7 +421,7 @@ public class GameplayScript : MonoBehaviour {
 		{
 			if(MoPubAndroidManager.INTERSTITIAL_AD_STATE == MoPubAndroidManager.INTERSTITIAL_STATES.INTERSTITIAL_STATE_SUCCEEDED)
 			{
-				MoPubAndroid.showInterstitalAd ();
+				showLoadedMopubAd ();
 			}
 			else if(MoPubAndroidManager.INTERSTITIAL_AD_STATE == MoPubAndroidManager.INTERSTITIAL_STATES.INTERSTITIAL_STATE_TRYING_TO_LOAD)
 			{

@@ -24,11 +24,11 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component {
 	public virtual void Awake () {
 		DontDestroyOnLoad (this.gameObject);
 		
-		// The first instance to wake is kept and later copies destroy their own object, so each
-		// type has one instance across scenes.
+		// The first instance to wake, or the one Instance already found, is kept and later copies
+		// destroy their own object, so each type has one instance across scenes.
 		if (_instance == null) {
 			_instance = this as T;
-		} else {
+		} else if (_instance != this) {
 			Destroy(this.gameObject);
 		}
 	}

@@ -102,6 +102,7 @@ public class UW_FishScript : MonoBehaviour {
 		if(isOut == false){
 			base.transform.parent.gameObject.GetComponent<UW_FishController>().addFish();
 		}
+		Destroy(healthBar);
 		Destroy(gameObject);
 	}
 

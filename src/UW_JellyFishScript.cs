@@ -21,12 +21,12 @@ public class UW_JellyFishScript : MonoBehaviour {
 	void	LateUpdate () {
 		base.transform.Translate(new Vector3( moveSpeed_x * Time.deltaTime, moveSpeed_y * Time.deltaTime, 0f));
 
-		// Reverses on leaving the range rather than clamping. A fast frame can push it slightly
-		// past the edge before it turns back.
-		if(base.transform.localPosition.x > moveRange_x || base.transform.localPosition.x < -moveRange_x){
+		// Reverses on leaving the range, only while still heading out, rather than clamping. A fast
+		// frame can push it slightly past the edge before it turns back.
+		if((base.transform.localPosition.x > moveRange_x && moveSpeed_x > 0) || (base.transform.localPosition.x < -moveRange_x && moveSpeed_x < 0)){
 			moveSpeed_x = -moveSpeed_x;
 		}
-		if(base.transform.localPosition.y > moveRange_y || base.transform.localPosition.y < -moveRange_y){
+		if((base.transform.localPosition.y > moveRange_y && moveSpeed_y > 0) || (base.transform.localPosition.y < -moveRange_y && moveSpeed_y < 0)){
 			moveSpeed_y = -moveSpeed_y;
 		}
 	}

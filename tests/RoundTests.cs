@@ -54,12 +54,16 @@ public class RoundTests : GameTest {
 		Assert.False (Shown ("PanelLevelIntro") || CentralVariables.isGamePause);
 
 		CentralVariables.recommendedHideCount = 3;
+		CentralVariables.tutorialCount = 2;
 		PlayLevel (0);
 		Assert.False (Shown ("PanelRecommendedItems") || Shown ("PanelLevelIntro"));
 		Assert.True (Shown ("PanelTutorialAboveWater") && CentralVariables.isGamePause);
-		Assert.Equal (1, CentralVariables.tutorialCount);
+		Assert.Equal (3, CentralVariables.tutorialCount);
 		Wait (5.1f);
 		Assert.False (Shown ("PanelTutorialAboveWater") || CentralVariables.isGamePause);
+		Throw (300f);
+		Wait (2.5f);
+		Assert.True (Shown ("PanelTutorialUnderWater"));	// the third tutorial round shows both panels
 	}
 
 	[Fact]
@@ -244,6 +248,7 @@ public class RoundTests : GameTest {
 		Assert.Equal ("$12,345", TextOf ("FailBalance"));
 		Assert.False (Shown ("PanelRecommendedItems"));
 		Assert.Equal (1, Count (log, "MoPub: showInterstitalAd"));
+		Assert.Equal (MoPubAndroidManager.INTERSTITIAL_STATES.INTERSTITIAL_STATE_FAILED, MoPubAndroidManager.INTERSTITIAL_AD_STATE);	// the shown ad is used up
 		Assert.Equal (0, CentralVariables.turnCount);
 		log = Capture (() => { Gp.showFailedPanel (); Wait (Frame); });
 		Assert.True (Shown ("PanelRecommendedItems"));
@@ -387,7 +392,7 @@ public class RoundTests : GameTest {
 		Assert.Equal (screen.y + 40f, bar.y, 2);
 		ft.localPosition = new Vector3 (fs.moveRight ? 18.99f : -18.99f, ft.localPosition.y, 0f);
 		Wait (Frame);
-		Assert.True (fish == null);
+		Assert.True (fish == null && fs.healthBar == null);
 		Assert.Single (Clones ("Fish"));
 	}
 
