@@ -55,10 +55,10 @@ public class AW_MeterScript : MonoBehaviour {
 		overlay.renderer.material.SetFloat ("_Cutoff", overlaySize + overlayAddonValue);
 		// Maps cutoff to the start of the success arc: 0.8 gives 263 degrees and each extra 0.2
 		// adds 90, so 0.9 gives 308. The perfect marker sits midway between that and 360.
-		float dummyMinAngle = 263.0f + (90.0f * (overlaySize + overlayAddonValue - 0.8f ) / 0.2f); 
-		float maxAngle = 360.0f;
+		float successStartAngle = 263.0f + (90.0f * (overlaySize + overlayAddonValue - 0.8f ) / 0.2f); 
+		float fullAngle = 360.0f;
 
-		float newAngle =  (dummyMinAngle + maxAngle) / 2.0f;
+		float newAngle =  (successStartAngle + fullAngle) / 2.0f;
 		perfectArea.transform.localRotation = Quaternion.Euler (new Vector3 (0.0f, 0.0f, newAngle));
 		// Runs after the season bonus, which only changes the freeze time, never whether the hook
 		// freezes.
@@ -562,11 +562,11 @@ public class AW_MeterScript : MonoBehaviour {
 
 			overlay.renderer.material.SetFloat ("_Cutoff", overlaySize + overlayAddonValue);
 
-			float dummyMinAngle = 263.0f + (90.0f * (overlaySize + overlayAddonValue - 0.8f ) / 0.2f); 
+			float successStartAngle = 263.0f + (90.0f * (overlaySize + overlayAddonValue - 0.8f ) / 0.2f); 
 
 			float fullAngle = 360.0f;
 			
-			float newAngle =  (dummyMinAngle + fullAngle) / 2.0f;
+			float newAngle =  (successStartAngle + fullAngle) / 2.0f;
 			perfectArea.transform.localRotation = Quaternion.Euler (new Vector3 (0.0f, 0.0f, newAngle));
 
 			runningTime += Time.deltaTime;

@@ -186,24 +186,24 @@ public class AW_WeatherScript : MonoBehaviour {
 	/// active.
 	/// </summary>
 	void loopThunder_01(){
-		addThunderToSpice ();
+		addThunder ();
 		
 		Invoke ("loopThunder_01", 8.0f);
 	}
 
 	void loopThunder_02(){
-		addThunderToSpice ();
+		addThunder ();
 		
 		Invoke ("loopThunder_02", 6.0f);
 	}
 
 	void loopThunder_03(){
-		addThunderToSpice ();
+		addThunder ();
 		
 		Invoke ("loopThunder_03", 4.0f);
 	}
 	
-	void addThunderToSpice(){
+	void addThunder(){
 		// Only the latest flash is kept here, so with loops shorter than the 3 s removal delay an
 		// earlier one could be left behind.
 		thunder_light = Instantiate(thunder_lightening) as GameObject;

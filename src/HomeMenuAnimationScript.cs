@@ -41,13 +41,13 @@ public class HomeMenuAnimationScript : MonoBehaviour {
 		iTween.ValueTo (gameObject, iTween.Hash ("from", menuPositionY, "to", 0.01f, "onupdate", "setMenuPosition", "easetype", "easeInOutSine", "time", transitionTime));
 	}
 
-	public void setMenuScale(float pos){
-		menuScale = pos;
+	public void setMenuScale(float scl){
+		menuScale = scl;
 		gameObject.transform.localScale = new Vector3 (menuScale, menuScale, 1f);
 	}
 	
-	public void setMenuPosition(float scl){
-		menuPositionY = scl;
+	public void setMenuPosition(float pos){
+		menuPositionY = pos;
 		// Local x and z are always 0; only y follows the tween.
 		gameObject.transform.localPosition = new Vector3 (0f, menuPositionY * 100f, 0f);
 	}

@@ -24,7 +24,7 @@ UW_Controller : MonoBehaviour {
 		uw_camera.setSpeed(transitionSpeed);
 		uw_rope.setSpeed(transitionSpeed);
 
-		// Assumes the rope has a cage child with UW_CrabScript-style component;
+		// Assumes the rope has a cage child with a UW_CageScript;
 		// GetComponentInChildren returns the first match only.
 		uw_rope.gameObject.GetComponentInChildren<UW_CageScript>().addRandomSway();
 	}

@@ -109,10 +109,10 @@ public class UW_CrabController : MonoBehaviour {
 			fishesImpact -= impactThreshold;
 			dropCrab();
 			// impactThreshold / 100 gives 3 points per drop.
-			int seasonLost = GameObject.FindGameObjectWithTag("GameController").GetComponent<ScoreScript>().decreaseScore((int)(impactThreshold/100));
+			int changeFadingCrabs = GameObject.FindGameObjectWithTag("GameController").GetComponent<ScoreScript>().decreaseScore((int)(impactThreshold/100));
 			// A nonzero result removes three crabs from the cage, which assumes at least three
 			// remain.
-			if(seasonLost != 0){
+			if(changeFadingCrabs != 0){
 				dissolveCrab();
 				dissolveCrab();
 				dissolveCrab();

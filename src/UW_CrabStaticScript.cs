@@ -21,18 +21,18 @@ public class UW_CrabStaticScript : MonoBehaviour {
 	rotateLeft(){
 		
 		// Swing time is 0.02 to 0.18 seconds, so crabs wobble out of step.
-		float z = Random.Range(rotTime-rotDiff, rotTime+rotDiff);
+		float swingTime = Random.Range(rotTime-rotDiff, rotTime+rotDiff);
 		
 		// oncomplete calls rotateRight by name, so renaming either method breaks the loop.
-		iTween.RotateTo(base.gameObject, iTween.Hash("z", initAngle + rotAngle, "islocal", true, "time", z, "easetype","easeInOutSine", "oncomplete", "rotateRight"));
+		iTween.RotateTo(base.gameObject, iTween.Hash("z", initAngle + rotAngle, "islocal", true, "time", swingTime, "easetype","easeInOutSine", "oncomplete", "rotateRight"));
 	}
 
 	public void
 	rotateRight(){
 
-		float z = Random.Range(rotTime-rotDiff, rotTime+rotDiff);
+		float swingTime = Random.Range(rotTime-rotDiff, rotTime+rotDiff);
 		
-		iTween.RotateTo(base.gameObject, iTween.Hash("z", initAngle - rotAngle, "islocal", true, "time", z, "easetype","easeInOutSine", "oncomplete", "rotateLeft"));
+		iTween.RotateTo(base.gameObject, iTween.Hash("z", initAngle - rotAngle, "islocal", true, "time", swingTime, "easetype","easeInOutSine", "oncomplete", "rotateLeft"));
 		
 	}
 }

@@ -12,20 +12,20 @@ public class UW_PulseScript : MonoBehaviour {
 	setPulseSize(){
 
 		// Radius for gun 1 and any unlisted gun.
-		float crc = 0.2f;
+		float radius = 0.2f;
 
 		// The pulse's reach is the collider radius, and the gun constants set it.
 		if(CentralVariables.selectedGun == 2){
-			crc = CentralConstants.gun_02_strength;
+			radius = CentralConstants.gun_02_strength;
 		} else if(CentralVariables.selectedGun == 3){
-			crc = CentralConstants.gun_03_strength;
+			radius = CentralConstants.gun_03_strength;
 		} else if(CentralVariables.selectedGun == 4){
-			crc = CentralConstants.gun_04_strength;
+			radius = CentralConstants.gun_04_strength;
 		} else if(CentralVariables.selectedGun == 5){
-			crc = CentralConstants.gun_05_strength;
+			radius = CentralConstants.gun_05_strength;
 		}
 
-		base.gameObject.GetComponent<CircleCollider2D>().radius = crc;
+		base.gameObject.GetComponent<CircleCollider2D>().radius = radius;
 	}
 
 	private void

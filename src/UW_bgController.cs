@@ -23,12 +23,12 @@ public class UW_bgController : MonoBehaviour {
 		// Wider screens get a wider top sprite: ratio 1.58 or more (16:10 is 1.6) gives 1.35, 1.48
 		// or more gives 1.12, otherwise 1.
 		float ratio = (float)Screen.width / (float)Screen.height;
-		float newY  = 1.0f;
+		float width = 1.0f;
 		if(ratio >= 1.58f){
-			newY = 1.35f;
+			width = 1.35f;
 		}else if(ratio >= 1.48f){
-			newY = 1.12f;
+			width = 1.12f;
 		}
-		topSprite.localScale = new Vector3(newY, 1f, 1f);
+		topSprite.localScale = new Vector3(width, 1f, 1f);
 	}
 }
