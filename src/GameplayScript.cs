@@ -285,11 +285,8 @@ public class GameplayScript : MonoBehaviour {
 		{
 			return;
 		}
-		float r = 1.00f;
-		float g = 0.10f;
-		float b = 0.10f;
-		potValue.color = new Color(r,g,b,1.0f);
-		potText.color = new Color(r,g,b,1.0f);
+		potValue.color = new Color(1.0f,0.1f,0.1f,1.0f);
+		potText.color = new Color(1.0f,0.1f,0.1f,1.0f);
 		Invoke ("setPotValueToNormal", 0.4f);
 	}
 	void setPotValueToNormal()

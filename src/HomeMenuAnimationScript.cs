@@ -26,7 +26,7 @@ public class HomeMenuAnimationScript : MonoBehaviour {
 		if (clouds.transform.localPosition.x > -2100) {
 			clouds.transform.Translate (Vector3.left * Time.deltaTime * 10);
 		} else {
-			clouds.transform.localPosition = new Vector3(2100, clouds.transform.localPosition.y);;
+			clouds.transform.localPosition = new Vector3(2100, clouds.transform.localPosition.y);
 		}
 	}
 

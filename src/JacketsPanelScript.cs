@@ -22,7 +22,7 @@ public class JacketsPanelScript : MonoBehaviour {
 			selectJacket (ID);
 		} else if (ID == 2) {
 			if (CentralVariables.purchasedJacket_02) {
-				CentralVariables.jacketBonusPercentage = CentralConstants.jacket_02_percentage;;
+				CentralVariables.jacketBonusPercentage = CentralConstants.jacket_02_percentage;
 				selectJacket (ID);
 			} else if (CentralVariables.coinsValue >= CentralConstants.jacket_02_coins) {
 				CentralVariables.coinsValue = CentralVariables.coinsValue - CentralConstants.jacket_02_coins;
@@ -34,7 +34,7 @@ public class JacketsPanelScript : MonoBehaviour {
 			}
 		} else if (ID == 3) {
 			if (CentralVariables.purchasedJacket_03) {
-				CentralVariables.jacketBonusPercentage = CentralConstants.jacket_03_percentage;;
+				CentralVariables.jacketBonusPercentage = CentralConstants.jacket_03_percentage;
 				selectJacket (ID);
 			} else if (CentralVariables.coinsValue >= CentralConstants.jacket_03_coins) {
 				CentralVariables.coinsValue = CentralVariables.coinsValue - CentralConstants.jacket_03_coins;
@@ -58,7 +58,7 @@ public class JacketsPanelScript : MonoBehaviour {
 			}
 		} else if (ID == 5) {
 			if (CentralVariables.purchasedJacket_05) {
-				CentralVariables.jacketBonusPercentage = CentralConstants.jacket_05_percentage;;
+				CentralVariables.jacketBonusPercentage = CentralConstants.jacket_05_percentage;
 				selectJacket (ID);
 			} else if (CentralVariables.coinsValue >= CentralConstants.jacket_05_coins) {
 				CentralVariables.coinsValue = CentralVariables.coinsValue - CentralConstants.jacket_05_coins;

@@ -29,7 +29,7 @@ public class LevelEventListner : MonoBehaviour {
 		// skipped.
 		for (int i = 0; i < CentralVariables.currentLevel; i++) {
 			if (i < CentralConstants.totalLevels) {
-				((GameObject)level_Icons.ToArray () [i]).GetComponent<Image>().sprite = Resources.Load<Sprite>("point-yellow");
+				((GameObject)level_Icons[i]).GetComponent<Image>().sprite = Resources.Load<Sprite>("point-yellow");
 			}
 		}
 		
@@ -52,8 +52,8 @@ public class LevelEventListner : MonoBehaviour {
 		if (number >= 0 && number < CentralConstants.totalLevels) {
 			// The ship is parented to the icon to sit 20 units above it. It is then moved back
 			// under shipHolder, and SetParent keeps its world position.
-			ship.transform.SetParent (((GameObject)level_Icons.ToArray () [number]).transform);
-			((GameObject)level_Icons.ToArray () [number]).GetComponent<Image>().sprite = Resources.Load<Sprite>("point-yellow");
+			ship.transform.SetParent (((GameObject)level_Icons[number]).transform);
+			((GameObject)level_Icons[number]).GetComponent<Image>().sprite = Resources.Load<Sprite>("point-yellow");
 			ship.transform.localPosition = new Vector3(0, 20, 0);
 			ship.transform.SetParent (shipHolder.transform);
 		} 
@@ -61,7 +61,7 @@ public class LevelEventListner : MonoBehaviour {
 		for (int li = number; li >= 0; li--) {
 			if (li >= 1) {
 				int previousLevelNumber = li - 1;
-				((GameObject)level_Icons.ToArray () [previousLevelNumber]).GetComponent<Image>().sprite = Resources.Load<Sprite>("point-yellow");
+				((GameObject)level_Icons[previousLevelNumber]).GetComponent<Image>().sprite = Resources.Load<Sprite>("point-yellow");
 			}
 		}
 	}

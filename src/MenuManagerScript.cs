@@ -127,7 +127,7 @@ public class MenuManagerScript : MonoBehaviour {
 	}
 
 	private void showGameCompleteDialog(){
-		gameCompleteDialog.gameObject.SetActive (true);
+		gameCompleteDialog.SetActive (true);
 	}
 
 	public void showAchievements() {

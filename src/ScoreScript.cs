@@ -60,193 +60,193 @@ public class ScoreScript : MonoBehaviour {
 				CentralConstants.CrabsData.BAIRDI_CURRENT_WEIGHT = 0;
 				CentralConstants.CrabsData.SNOW_CURRENT_WEIGHT = 0;
 				
-				valueGoldKing = CentralConstants.CrabsData.GOLD_KING_CURRENT_WEIGHT * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing = CentralConstants.CrabsData.BLUE_KING_CURRENT_WEIGHT * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing = CentralConstants.CrabsData.RED_KING_CURRENT_WEIGHT * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi = CentralConstants.CrabsData.BAIRDI_CURRENT_WEIGHT * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = CentralConstants.CrabsData.SNOW_CURRENT_WEIGHT * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = CentralConstants.CrabsData.GOLD_KING_CURRENT_WEIGHT * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing = CentralConstants.CrabsData.BLUE_KING_CURRENT_WEIGHT * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing = CentralConstants.CrabsData.RED_KING_CURRENT_WEIGHT * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi = CentralConstants.CrabsData.BAIRDI_CURRENT_WEIGHT * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = CentralConstants.CrabsData.SNOW_CURRENT_WEIGHT * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				// Each species contributes its pounds times its price per pound, and the total is
 				// rounded once, so partial cents are not lost per species.
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 1:
-				valueGoldKing = 90 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  20 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  20 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 90 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  20 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  20 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue =  Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 2:
-				valueGoldKing = 100 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  35 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  25 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 100 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  35 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  25 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue =  Mathf.RoundToInt (valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 3:
-				valueGoldKing = 105 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  45 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  40 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 105 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  45 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  40 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 4:
-				valueGoldKing = 110 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  60 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  50 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 110 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  60 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  50 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 5:
-				valueGoldKing = 115 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  75 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  60 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 115 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  75 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  60 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 6:
-				valueGoldKing = 120 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  85 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  75 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 120 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  85 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  75 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 7:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  400 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  400 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 8:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  450 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  450 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 9:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  500 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  500 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 10:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  550 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  550 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 11:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  600 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  600 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 12:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  650 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  650 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 13:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  700 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  700 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 14:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 625 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 625 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue =  Mathf.RoundToInt (valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 15:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 650 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 650 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue =  Mathf.RoundToInt (valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 16:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 675 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 675 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue = Mathf.RoundToInt( valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 17:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 725 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 725 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue =  Mathf.RoundToInt (valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 18:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 750 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 750 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue =  Mathf.RoundToInt (valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 19:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 775 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 775 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue =  Mathf.RoundToInt (valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
 			case 20:
-				valueGoldKing = 0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
-				valueBlueKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
-				valueRedKing =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
-				valueBairdi =  0 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
-				valueSnow = 800 * (float)CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
+				valueGoldKing = 0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.GOLD_KING];
+				valueBlueKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BLUE_KING];
+				valueRedKing =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.RED_KING];
+				valueBairdi =  0 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.BAIRDI];
+				valueSnow = 800 * CentralConstants.CrabsData.crabsValuePerLB[CentralConstants.CrabsData.CRABS.SNOW];
 				
 				scoreValue =  Mathf.RoundToInt (valueGoldKing + valueBlueKing + valueRedKing + valueBairdi + valueSnow);
 				break;
@@ -382,7 +382,7 @@ public class ScoreScript : MonoBehaviour {
 		
 		// One crab's value is its weight times its price per pound, truncated toward zero rather
 		// than rounded. A value of 2.5 × 3.3 = 8.25 becomes 8.
-		int crabValue = (int)((float)CentralConstants.CrabsData.crabsWeight[(CentralConstants.CrabsData.CRABS)crabIndex] *  (float)CentralConstants.CrabsData.crabsValuePerLB[(CentralConstants.CrabsData.CRABS)crabIndex]) ;
+		int crabValue = (int)(CentralConstants.CrabsData.crabsWeight[(CentralConstants.CrabsData.CRABS)crabIndex] *  CentralConstants.CrabsData.crabsValuePerLB[(CentralConstants.CrabsData.CRABS)crabIndex]) ;
 		
 		if (CentralVariables.currentLevel < 7){
 			

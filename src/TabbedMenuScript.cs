@@ -71,7 +71,7 @@ public class TabbedMenuScript : MonoBehaviour {
 			// The old instance is destroyed before the new one is made, so currentTab holds one
 			// tab at most.
 			Destroy (currentTab);
-			marketTitle.GetComponent<Text> ().text = "HOOKS";
+			marketTitle.text = "HOOKS";
 			resetButtonsColor ();
 			setButtonColor (HooksButton);
 			initializePanel (HooksTab);
@@ -84,7 +84,7 @@ public class TabbedMenuScript : MonoBehaviour {
 	{
 		if (tabIndex != 2) {
 			Destroy (currentTab);
-			marketTitle.GetComponent<Text> ().text = "LINES";
+			marketTitle.text = "LINES";
 			resetButtonsColor ();
 			setButtonColor (LinesButton);
 			initializePanel (LinesTab);
@@ -97,7 +97,7 @@ public class TabbedMenuScript : MonoBehaviour {
 	{ 
 		if (tabIndex != 3) {
 			Destroy (currentTab);
-			marketTitle.GetComponent<Text> ().text = "JACKETS";
+			marketTitle.text = "JACKETS";
 			resetButtonsColor ();
 			setButtonColor (CaptianJacketsButton);
 			initializePanel (CaptianJacketsTab);
@@ -110,7 +110,7 @@ public class TabbedMenuScript : MonoBehaviour {
 	{
 		if (tabIndex != 4) {
 			Destroy (currentTab);
-			marketTitle.GetComponent<Text> ().text = "BAIT";
+			marketTitle.text = "BAIT";
 			resetButtonsColor ();
 			setButtonColor (BaitsButton);
 			initializePanel (BaitsTab);
@@ -123,7 +123,7 @@ public class TabbedMenuScript : MonoBehaviour {
 	{
 		if (tabIndex != 5) {
 			Destroy (currentTab);
-			marketTitle.GetComponent<Text> ().text = "SONIC PULSE";
+			marketTitle.text = "SONIC PULSE";
 			resetButtonsColor ();
 			setButtonColor (PulseGunButton);
 			initializePanel (PulseGunTab);

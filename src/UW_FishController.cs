@@ -59,9 +59,8 @@ public class UW_FishController : MonoBehaviour {
 	public void
 	startMovingFishes(){
 		// Fish are staggered half a second apart: the first at 0.5 s, the fifth at 2.5 s.
-		int total = numberOfFishes;
 		float time = 0.5f;
-		for(int i=0; i<total; i++){
+		for(int i=0; i<numberOfFishes; i++){
 			Invoke("addFish", (time*i) + time);
 		}
 	}

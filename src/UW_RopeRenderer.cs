@@ -38,8 +38,7 @@ public class UW_RopeRenderer : MonoBehaviour {
 			foreach(Transform child in tr) {
 				// Substring(0,5) throws for any child whose name is shorter than five characters,
 				// so every child needs a name at least that long.
-				string temp = child.name.Substring(0,5);
-				if(temp.Equals("joint")) {
+				if(child.name.Substring(0,5).Equals("joint")) {
 					patches.Add(child);		
 				}
 			}
