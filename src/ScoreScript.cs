@@ -376,7 +376,7 @@ public class ScoreScript : MonoBehaviour {
 			}
 		} else if (CentralVariables.currentLevel < 14){
 			crabIndex = 3;
-		} else if (CentralVariables.currentLevel < 21){
+		} else if (CentralVariables.currentLevel < CentralConstants.totalLevels){
 			crabIndex = 4;
 		}
 		
@@ -390,7 +390,7 @@ public class ScoreScript : MonoBehaviour {
 			// Bairdi and snow levels double each crab's loss, so their larger pots drain at a
 			// comparable rate.
 			crabValue = crabValue*2;
-		} else if (CentralVariables.currentLevel < 21){
+		} else if (CentralVariables.currentLevel < CentralConstants.totalLevels){
 			crabValue = crabValue*2;
 		}
 		

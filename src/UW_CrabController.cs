@@ -156,7 +156,7 @@ public class UW_CrabController : MonoBehaviour {
 			index = Random.Range(0,3);
 		else if(CentralVariables.currentLevel>=7 && CentralVariables.currentLevel<14)
 			index = 3;
-		else if(CentralVariables.currentLevel>=14 && CentralVariables.currentLevel<21)
+		else if(CentralVariables.currentLevel>=14 && CentralVariables.currentLevel<CentralConstants.totalLevels)
 			index = 4;
 
 		return index;
