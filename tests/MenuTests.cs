@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1–11 (launch and menu), then the rules they rest on.</summary>
+/// <summary>Launch and menu: a test of each thing a player does there, then the rules they rest on.</summary>
 public class MenuTests : GameTest {
 
 	const long Interval = TimeSpan.TicksPerSecond * CentralConstants.hookInterval;
@@ -61,10 +61,10 @@ public class MenuTests : GameTest {
 		Launch ();
 	}
 
-	// ---- One test a job ----
+	// ---- What a player does ----
 
 	[Fact]
-	public void Job01_Launch_NewPlayerDefaultsCrabDataAndMenuWithProfile () {
+	public void Launch_NewPlayerDefaultsCrabDataAndMenuWithProfile () {
 		CentralConstants.CrabsData.crabsWeight.Clear ();
 		CentralConstants.CrabsData.crabsValuePerLB.Clear ();
 		Launch ();
@@ -84,7 +84,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job02_Routing_NoNameOpensProfileBeforeAFlag_ThenTheMap () {
+	public void Routing_NoNameOpensProfileBeforeAFlag_ThenTheMap () {
 		CentralVariables.showMarketAtLoad = true;
 		Launch ();
 		Assert.True (Shown ("ProfilePanel"));
@@ -96,7 +96,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job03_Profile_NameBoatJacketSavedAtOnce_NoNameRefusesClose () {
+	public void Profile_NameBoatJacketSavedAtOnce_NoNameRefusesClose () {
 		Launch ();
 		Do ("click ProfileDoneButton closeProfileMenu");
 		Assert.True (Shown ("ProfileError"));
@@ -126,7 +126,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job04_PlayerCardAndMenuShip_FollowTheProfile () {
+	public void PlayerCardAndMenuShip_FollowTheProfile () {
 		Named ();
 		CentralVariables.selectedBoat = 2;
 		CentralVariables.currentPlayerImage = 5;
@@ -147,7 +147,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job05_Settings_SavedAndObeyedLive_LinksPrinted () {
+	public void Settings_SavedAndObeyedLive_LinksPrinted () {
 		Named ();
 		CentralVariables.playMusic = false;
 		Launch ();
@@ -174,7 +174,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job06_LevelMap_ShipOnCurrentLevel_ReachedMarked_OnlyCurrentStartsPlay () {
+	public void LevelMap_ShipOnCurrentLevel_ReachedMarked_OnlyCurrentStartsPlay () {
 		Named ();
 		CentralVariables.currentLevel = 3;
 		CentralVariables.showBankAtLoad = true;	// the map opens later, once its icons are laid out
@@ -219,7 +219,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job07_MarketTabs_OneAtATimeWithTitle_OpenTabNotRebuilt () {
+	public void MarketTabs_OneAtATimeWithTitle_OpenTabNotRebuilt () {
 		Named ();
 		Launch ();
 		Do ("click MarketButton showMarketPlace");
@@ -235,7 +235,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job08_MarketPurchase_JacketBoughtSelectedBonusSaved_BankFromEachTab () {
+	public void MarketPurchase_JacketBoughtSelectedBonusSaved_BankFromEachTab () {
 		Named ();
 		CentralVariables.coinsValue = 5000;
 		Launch ();
@@ -259,7 +259,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job09_Bank_UnpaidGivesNothing_PaidCreditsAndSaves () {
+	public void Bank_UnpaidGivesNothing_PaidCreditsAndSaves () {
 		Named ();
 		CentralVariables.coinsValue = 100;
 		Launch ();
@@ -274,7 +274,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job10_HooksBar_CountTimeToNextHook_HooksBackWhileClosedAndOpen_UpToCap () {
+	public void HooksBar_CountTimeToNextHook_HooksBackWhileClosedAndOpen_UpToCap () {
 		Named ();
 		CentralVariables.hooksLeft = 3;
 		CentralVariables.hookTimerStart = DateTime.UtcNow.Ticks - 2 * Interval - 30 * TimeSpan.TicksPerSecond;
@@ -297,14 +297,14 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void Job11_AchievementsAndLeaderboard_CallSocial () {
+	public void AchievementsAndLeaderboard_CallSocial () {
 		Named ();
 		Launch ();
 		Assert.Contains ("Social.ShowAchievementsUI", Do ("click AchievementsButton showAchievements"));
 		Assert.Contains ("Social.ShowLeaderboardUI", Do ("click LeaderboardButton showLeaderBoard"));
 	}
 
-	// ---- The rules the jobs rest on ----
+	// ---- The rules they rest on ----
 
 	[Fact]
 	public void MenuRouting_GameCompleteThenBankThenMarket_EachFlagOnce () {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>A round in PlayScene (jobs 12–24), then the rules those jobs rest on.</summary>
+/// <summary>A round in PlayScene: a test of each thing a player does there, then the rules they rest on.</summary>
 public class RoundTests : GameTest {
 
 	static GameplayScript Gp { get { return Find<GameplayScript> (); } }
@@ -40,10 +40,10 @@ public class RoundTests : GameTest {
 		Wait (seconds);
 	}
 
-	// ---- One test a job ----
+	// ---- What a player does ----
 
 	[Fact]
-	public void Job12_RoundStart_RecommendedOnFourthRound_ThenIntro_TutorialOnLevel0 () {
+	public void RoundStart_RecommendedOnFourthRound_ThenIntro_TutorialOnLevel0 () {
 		CentralVariables.recommendedHideCount = 3;
 		PlayLevel (2);
 		Assert.True (Shown ("PanelRecommendedItems") && CentralVariables.isGamePause);
@@ -67,7 +67,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job13_Throw_MissCostsHookAndRestarts_PerfectSetsFire () {
+	public void Throw_MissCostsHookAndRestarts_PerfectSetsFire () {
 		PlayLevel (1);
 		Wait (1.1f);
 		GameObject round = Go ("GameController");
@@ -92,7 +92,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job14_FrozenHook_OnIcyLevel_AfterFreezeTime () {
+	public void FrozenHook_OnIcyLevel_AfterFreezeTime () {
 		PlayLevel (11);
 		GameObject round = Go ("GameController");
 		Wait (1.1f + 11.5f);
@@ -107,7 +107,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job15_WeatherThunderSkyAndWideScreen () {
+	public void WeatherThunderSkyAndWideScreen () {
 		PlayLevel (9);
 		Assert.Single (Clones ("Rain_26_heavy"));
 		Assert.Equal ("sky_04", Go ("Sky").GetComponent<SpriteRenderer> ().sprite.name);
@@ -127,7 +127,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job16_Dive_PlacedByLevel_FishByLevel () {
+	public void Dive_PlacedByLevel_FishByLevel () {
 		Dive (3, 300f, 2.6f);	// success on level 3; under water 2.6 s after the tap
 		Assert.Equal ("success", Deck);
 		Assert.True (CentralVariables.isUnderWater);
@@ -155,7 +155,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job17_Pulse_SizedByGun_TapsTurnFish_OneReplacement () {
+	public void Pulse_SizedByGun_TapsTurnFish_OneReplacement () {
 		CentralVariables.selectedGun = 3;
 		Dive (9, 315f, 8.5f);	// all 8 fish out, from the weights of level 9 (fish 3 to 6)
 		Cmd ("tap 640 360");
@@ -185,7 +185,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job18_Strikes_DropCrabs_FadeCage_BreakRopeBelowHalf () {
+	public void Strikes_DropCrabs_FadeCage_BreakRopeBelowHalf () {
 		Dive (7, 320f, 7f);	// bairdi: each crab's worth is 36, so the 80 % line is crossed on the second of three passes
 		GameObject fish = Clones ("Fish")[0];
 		Go ("RopeLine").SendMessage ("OnTriggerEnter2D", fish.GetComponent<Collider2D> ());	// 60 x (impact + 4) / 4 + 2, 77 or 92: no crab yet
@@ -213,7 +213,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job19_RoundWon_SuccessPanel_CoinsLevelSaved_LeaderboardAndStreak () {
+	public void RoundWon_SuccessPanel_CoinsLevelSaved_LeaderboardAndStreak () {
 		CentralVariables.tutorialCount = 3;
 		CentralVariables.coinsValue = 100;
 		CentralVariables.firstThrowSuccessCount = 2;
@@ -235,7 +235,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job20_RoundLost_FailPanel_RecommendedEveryFifth_AdWhenDue () {
+	public void RoundLost_FailPanel_RecommendedEveryFifth_AdWhenDue () {
 		CentralVariables.coinsValue = 12345;
 		CentralVariables.recommendedShowCount = 3;
 		CentralVariables.turnCount = 4;
@@ -258,7 +258,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job21_OutOfHooks_BuyWithCoins_CloseResumesOrGoesToMenu_BuyCoinsOpensBank () {
+	public void OutOfHooks_BuyWithCoins_CloseResumesOrGoesToMenu_BuyCoinsOpensBank () {
 		CentralVariables.hooksLeft = 2;
 		CentralVariables.coinsValue = 500;
 		PlayLevel (1);
@@ -287,7 +287,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job22_Hud_PauseResume_BlockedPause_NextLevel_Menu_Map () {
+	public void Hud_PauseResume_BlockedPause_NextLevel_Menu_Map () {
 		PlayLevel (1);
 		Wait (1.1f);
 		Transform needle = Go ("MeterNeedle").transform;
@@ -316,7 +316,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job23_Sounds_FollowSettingsAndPause () {
+	public void Sounds_FollowSettingsAndPause () {
 		CentralVariables.playMusic = false;
 		PlayLevel (1);
 		AudioSource ambient = Src ("AmbientSound"), water = Src ("WaterSound"), fx = Src ("EffectsSound");
@@ -341,7 +341,7 @@ public class RoundTests : GameTest {
 	}
 
 	[Fact]
-	public void Job24_Motion_MenuZoomClouds_CrabsRock_JellyfishTurns_FishSwimAndLeave () {
+	public void Motion_MenuZoomClouds_CrabsRock_JellyfishTurns_FishSwimAndLeave () {
 		CentralVariables.captainName = "Mara";
 		Launch ();
 		Transform menu = Go ("MenuManager").transform, clouds = Go ("Clouds").transform;
